@@ -127,6 +127,17 @@ public class ZD_Weapons : MonoBehaviour {
     }
 
     /// <summary>
+    /// Attaches a weapon by setting its selection key.
+    /// After that, this function fires CheckWeapons to activate the weapon.
+    /// </summary>
+    public void AttachWeapon(string weaponName) {
+
+        PlayerPrefs.SetInt(name + "_" + weaponName, 1);
+        CheckWeapons();
+
+    }
+
+    /// <summary>
     /// Damages the weapon itself.
     /// </summary>
     public void Damage(ZD_Weapon weapon, float damage) {
