@@ -120,8 +120,9 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
+        AudioClip playing;
         public bool isPlaying { get; private set; }
+        public AudioClip clip { get => playing; set { playing = value; isPlaying = false; } }
         public void Play() { isPlaying = clip != null; }
     }
 

@@ -126,7 +126,9 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) => prefs.TryGetValue(key, out object v) && v is int ? (int)v : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => prefs.TryGetValue(key, out object v) && v is float ? (float)v : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => prefs.TryGetValue(key, out object v) && v is string ? (string)v : defaultValue;
         public static void SetInt(string key, int value) { prefs[key] = value; Save(); }
+        public static void SetString(string key, string value) { prefs[key] = value; Save(); }
         public static void SetFloat(string key, float value) { prefs[key] = value; Save(); }
         public static bool HasKey(string key) => prefs.ContainsKey(key);
         public static void DeleteKey(string key) { prefs.Remove(key); Save(); }
@@ -135,7 +137,7 @@ namespace UnityEngine
         {
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, object> p in prefs)
-                lines.Add((p.Value is int ? "i\t" : "f\t") + p.Key + "\t" + ((IFormattable)p.Value).ToString("R", CultureInfo.InvariantCulture));
+                lines.Add((p.Value is int ? "i\t" : p.Value is float ? "f\t" : "s\t") + p.Key + "\t" + (p.Value is string ? Uri.EscapeDataString((string)p.Value) : ((IFormattable)p.Value).ToString("R", CultureInfo.InvariantCulture)));
             File.WriteAllLines(file, lines);
         }
         static Dictionary<string, object> Read()
@@ -145,7 +147,7 @@ namespace UnityEngine
                 foreach (string line in File.ReadAllLines(file))
                 {
                     string[] p = line.Split('\t');
-                    read[p[1]] = p[0] == "i" ? (object)int.Parse(p[2], CultureInfo.InvariantCulture) : float.Parse(p[2], CultureInfo.InvariantCulture);
+                    read[p[1]] = p[0] == "i" ? int.Parse(p[2], CultureInfo.InvariantCulture) : p[0] == "f" ? float.Parse(p[2], CultureInfo.InvariantCulture) : (object)Uri.UnescapeDataString(p[2]);
                 }
             return read;
         }
