@@ -15,7 +15,7 @@ public static class Program
     /// <summary>
     /// Input buttons of the UI keys; each is the name of its button.
     /// </summary>
-    public static readonly string[] buttons = { "Start", "Pause", "Restart", "Next", "Quit", "Attach", "Detach", "Play", "Low", "Medium", "High" };
+    public static readonly string[] buttons = { "Start", "Pause", "Restart", "Next", "Quit", "Attach", "Detach", "Repair", "Play", "Low", "Medium", "High" };
 
     static bool ready;
     static AudioClip menuClip;
@@ -65,9 +65,12 @@ public static class Program
         GameObject vehicle = Host.Prefab("Vehicle");
         vehicle.AddComponent<Rigidbody>();
         vehicle.AddComponent<RCC_CarControllerV3>().chassis = Child("Chassis", vehicle, Vector3.zero);
+        // The editor sends Reset when the component is added.
+        ZD_Weapons weapons = vehicle.AddComponent<ZD_Weapons>();
+        weapons.Reset();
         ZD_WeaponData.WeaponLocation location = new ZD_WeaponData.WeaponLocation();
-        location.location = Child("Blade", Child("Weapon Locations", vehicle, Vector3.zero), new Vector3(0f, 0.5f, 3.5f)).transform;
-        vehicle.AddComponent<ZD_Weapons>().weapons = new[] { new ZD_WeaponData { weaponName = "Blade", weaponPrefab = weapon, weaponLocation = new[] { location } } };
+        location.location = Child("Blade", vehicle.transform.Find("Weapon Locations").gameObject, new Vector3(0f, 0.5f, 3.5f)).transform;
+        weapons.weapons = new[] { new ZD_WeaponData { weaponName = "Blade", weaponPrefab = weapon, weaponLocation = new[] { location } } };
         ZD_PlayerManager player = vehicle.AddComponent<ZD_PlayerManager>();
         Box(vehicle, Vector3.zero, new Vector3(2f, 1.5f, 4f), false);
         for (int i = 0; i < 4; i++)
@@ -112,6 +115,7 @@ public static class Program
         GameObject canvas = new GameObject("Canvas");
         Button("Attach", canvas).onClick.AddListener(() => garage.AttachWeapon("Blade"));
         Button("Detach", canvas).onClick.AddListener(() => garage.DetachWeapon("Blade"));
+        Button("Repair", canvas).onClick.AddListener(garage.weapons[0].Repair);
         Button("Play", canvas).onClick.AddListener(game.NextGame);
     }
 

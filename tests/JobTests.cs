@@ -132,7 +132,7 @@ public class JobTests
         Assert.Equal(30f, PlayerPrefs.GetFloat("Vehicle(Clone)_Blade_Damage"));
         Assert.Equal(30f, Play.Blade.weaponDamaged);
         ZD_API.AddCurrency(500);
-        Play.Blade.Repair();
+        Play.Click("Repair");
         Assert.Equal(200, ZD_API.GetCurrency());
         Assert.Equal(0f, Play.Blade.weaponDamaged);
     }
