@@ -57,13 +57,17 @@ namespace UnityEngine
                 if (body != null && !body.isKinematic && c.gameObject.activeInHierarchy) c.transform.position += body.velocity * Time.deltaTime;
                 if (c is Collider && ((Collider)c).enabled && c.gameObject.activeInHierarchy) colliders.Add((Collider)c);
             }
+            // Each collider's body and bounds, once a step.
+            Rigidbody[] bodies = new Rigidbody[colliders.Count];
+            Bounds[] bounds = new Bounds[colliders.Count];
+            for (int i = 0; i < colliders.Count; i++) { bodies[i] = colliders[i].attachedRigidbody; bounds[i] = colliders[i].bounds; }
             HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if ((ra == null && rb == null) || ra == rb || a.dead || b.dead || !a.bounds.Intersects(b.bounds)) continue;
+                    Rigidbody ra = bodies[i], rb = bodies[j];
+                    if ((ra == null && rb == null) || ra == rb || a.dead || b.dead || !bounds[i].Intersects(bounds[j])) continue;
                     KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(a, b);
                     now.Add(pair);
                     bool first = !touching.Contains(pair);
@@ -75,7 +79,7 @@ namespace UnityEngine
                     }
                     else if (first)
                     {
-                        Vector3 va = ra ? ra.velocity : Vector3.zero, vb = rb ? rb.velocity : Vector3.zero, n = Normal(a.bounds, b.bounds);
+                        Vector3 va = ra ? ra.velocity : Vector3.zero, vb = rb ? rb.velocity : Vector3.zero, n = Normal(bounds[i], bounds[j]);
                         Tell(a, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = va - vb, contacts = new[] { new ContactPoint { normal = n } } });
                         Tell(b, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = vb - va, contacts = new[] { new ContactPoint { normal = n * -1f } } });
                     }
