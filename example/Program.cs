@@ -261,7 +261,10 @@ public static class Program
         }
     }
 
-    static T Find<T>(string name) where T : Component
+    /// <summary>
+    /// The active component of that object name.
+    /// </summary>
+    public static T Find<T>(string name) where T : Component
     {
         foreach (T found in Host.Active<T>())
             if (found.name == name)

@@ -30,13 +30,7 @@ static class Play
         Host.Frame(0.02f);
     }
 
-    public static T Find<T>(string name) where T : Component
-    {
-        foreach (T found in Host.Active<T>())
-            if (found.name == name)
-                return found;
-        return null;
-    }
+    public static T Find<T>(string name) where T : Component { return Program.Find<T>(name); }
 
     public static void Click(string name)
     {
