@@ -133,7 +133,6 @@ public static class Program
         props.spawnableAreas = new[] { Box(Child("Area", props.gameObject, new Vector3(20f, 1f, 50f)), Vector3.zero, new Vector3(10f, 2f, 60f), false) };
         props.props = new[] { new ZD_PropData { prop = crate, amount = 8 } };
 
-        // The options menu starts before the UI manager closes it, so its Start applies the saved volume.
         GameObject canvas = new GameObject("Canvas"), options = Child("Options", canvas, Vector3.zero);
         ZD_Options optionsMenu = options.AddComponent<ZD_Options>();
         optionsMenu.low = Quality("Low", optionsMenu);
@@ -173,7 +172,7 @@ public static class Program
             Button("Restart", menu).onClick.AddListener(ui.RestartGame);
             Button("Quit", menu).onClick.AddListener(ui.QuitGame);
         }
-        foreach (GameObject menu in new[] { ui.entrance, ui.gamePlay, ui.gameOver, ui.waveOver })
+        foreach (GameObject menu in new[] { ui.entrance, ui.gamePlay, ui.gameOver, ui.waveOver, options })
             menu.SetActive(false);
     }
 
@@ -231,7 +230,7 @@ public static class Program
     {
         Setup();
         UnityEngine.Random.InitState(1);
-        SceneManager.LoadScene(0);
+        Host.Launch();
         Host.Frame(0.02f);
         Print();
         for (string line; (line = Console.ReadLine()) != null; )

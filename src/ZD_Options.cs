@@ -63,9 +63,10 @@ public class ZD_Options : MonoBehaviour
     /// <summary>
     /// Applying the saved master volume.
     /// </summary>
-    private void Start()
+    [RuntimeInitializeOnLoadMethod]
+    private static void ApplySavedVolume()
     {
-        // Applied in Start, so the saved volume takes effect on scene load even while this menu
+        // Applied when the game starts, so the saved volume takes effect even while this menu
         // stays disabled. The default of 1 is full volume when nothing has been saved yet.
         AudioListener.volume = PlayerPrefs.GetFloat("MasterVolume", 1f);
     }

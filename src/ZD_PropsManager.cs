@@ -146,7 +146,8 @@ public class ZD_PropsManager : MonoBehaviour
         {
             // The new prop is already in spawnedProps, so this check keeps it from being tested
             // against itself.
-            if (!propBound.transform.IsChildOf(spawnedProps[i].transform) && spawnedProps[i].gameObject.activeSelf)
+            // Earlier props without a trigger collider never clip, as with the new prop above.
+            if (!propBound.transform.IsChildOf(spawnedProps[i].transform) && spawnedProps[i].gameObject.activeSelf && spawnedProps[i].triggerCollider != null)
             {
                 // Returns on the first overlapping prop, so the rest of the list is not checked.
                 if (propBound.transform.ContainBounds(propBound.bounds, spawnedProps[i].triggerCollider.bounds))

@@ -43,7 +43,7 @@ public class ZD_ThrowedObject : MonoBehaviour {
 
             // The particle is detached before the object is destroyed, and emission is stopped, so
             // trail particles already emitted can finish instead of vanishing with the projectile.
-            particle.transform.SetParent(null, false);
+            particle.transform.SetParent(null);
 
             var emission = particle.emission;
             emission.enabled = false;

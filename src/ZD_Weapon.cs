@@ -65,6 +65,14 @@ public class ZD_Weapon : MonoBehaviour {
 		
 	}
 
+    void OnEnable()
+    {
+
+        // Deactivating stops the Damage coroutine before its wait ends, so its flag is cleared here.
+        damaging = false;
+
+    }
+
     void OnTriggerStay(Collider col)
     {
 
@@ -119,6 +127,7 @@ public class ZD_Weapon : MonoBehaviour {
     void DamageInstant(ZD_Enemy enemy)
     {
 
+        bool waiting = damaging; // Keeping the trigger path's once-per-second wait.
         damaging = true;
 
         enemy.Damage(attack);   // Damaging enemy.
@@ -126,7 +135,7 @@ public class ZD_Weapon : MonoBehaviour {
         // Collision hits are not rate-limited, unlike the trigger path.
         weapons.Damage(this, 10/durability);    // Damaging weapon itself.
 
-        damaging = false;
+        damaging = waiting;
 
     }
 }

@@ -182,6 +182,7 @@ namespace UnityEngine
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
     public class RequireComponent : Attribute { public RequireComponent(Type a, Type b, Type c) { } }
+    public class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
 
     public static class Resources
     {

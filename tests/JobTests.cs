@@ -119,7 +119,7 @@ public class JobTests
         Play.Press("Pause");
         Assert.Equal(1f, Time.timeScale);
         AudioListener.volume = 1f;
-        Play.Load(1);
+        Host.Launch();
         Assert.Equal(0.4f, AudioListener.volume);
     }
 
