@@ -47,7 +47,7 @@ public class ZD_PropsManager : MonoBehaviour
             for (int a = 0; a < props[i].amount; a++)
             {
                 //  Instantiating the prop.
-                ZD_Prop spawnedProp = Instantiate(props[i].prop, props[i].prop.gameObject.transform.position, props[i].prop.gameObject.transform.rotation);
+                ZD_Prop spawnedProp = Instantiate(props[i].prop, props[i].prop.transform.position, props[i].prop.transform.rotation);
 
                 // Adding it to list.
                 spawnedProps.Add(spawnedProp);
@@ -74,7 +74,7 @@ public class ZD_PropsManager : MonoBehaviour
                 Destroy(parentProp);
 
                 // Setting the y position of the child object's as same as the first instantiated ones, so it won't go under the terrain.
-                spawnedProp.transform.position = new Vector3(spawnedProp.transform.position.x, props[i].prop.gameObject.transform.position.y, spawnedProp.transform.position.z);
+                spawnedProp.transform.position = new Vector3(spawnedProp.transform.position.x, props[i].prop.transform.position.y, spawnedProp.transform.position.z);
 
                 // Adding to total props.
                 totalProps++;

@@ -115,8 +115,8 @@ public class ZD_UIManager : MonoBehaviour {
         playerVehicle = player;
 
         // Assigning max values to sliders.
-        hpSlider.maxValue = ((int)player.hp);
-        armorSlider.maxValue = ((int)player.armor);
+        hpSlider.maxValue = (int)player.hp;
+        armorSlider.maxValue = (int)player.armor;
 
     }
 

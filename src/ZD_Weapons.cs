@@ -54,7 +54,7 @@ public class ZD_Weapons : MonoBehaviour {
                     tempWeapon = Instantiate(weapons[weaponIndex].weaponPrefab,
                                   weapons[weaponIndex].weaponLocation[locationIndex].location.position,
                                   weapons[weaponIndex].weaponLocation[locationIndex].location.rotation,
-                                  GetComponentInParent<RCC_CarControllerV3>().chassis.gameObject.transform);
+                                  GetComponentInParent<RCC_CarControllerV3>().chassis.transform);
 
                 }
 
@@ -72,7 +72,7 @@ public class ZD_Weapons : MonoBehaviour {
                 // Every spawned copy starts inactive; only CheckWeapons turns copies on.
                 tempWeapon.gameObject.SetActive(false); // Deactivating the spawned weapon. Check weapons fuction will be active weapons.
 
-                weapons[weaponIndex].spawnedWeapons.Add(tempWeapon.GetComponent<ZD_Weapon>()); // Cacheing spawned weapons to list on main data.
+                weapons[weaponIndex].spawnedWeapons.Add(tempWeapon); // Cacheing spawned weapons to list on main data.
             }
         }
     }
@@ -178,7 +178,7 @@ public class ZD_Weapons : MonoBehaviour {
         for (int weaponIndex = 0; weaponIndex < weapons.Length; weaponIndex++) {
 
             // Getting weapon damaged value by using its key.
-            float loadedWeaponDamage = PlayerPrefs.GetFloat(name + "_" + weapons[weaponIndex].weaponName + "_" + "Damage", 0f);  
+            float loadedWeaponDamage = PlayerPrefs.GetFloat(name + "_" + weapons[weaponIndex].weaponName + "_Damage", 0f);  
 
             // The damage key is missing the first time, so it defaults to 0.
             weapons[weaponIndex].weaponDamaged = loadedWeaponDamage;    // Assigning loaded damage as current damage.
@@ -204,7 +204,7 @@ public class ZD_Weapons : MonoBehaviour {
 
         // Loop times as amount of weapon.
         for (int weaponIndex = 0; weaponIndex < weapons.Length; weaponIndex++)
-            PlayerPrefs.SetFloat(name + "_" + weapons[weaponIndex].weaponName + "_" + "Damage", weapons[weaponIndex].weaponDamaged); // Saving using weapon damage by its key.
+            PlayerPrefs.SetFloat(name + "_" + weapons[weaponIndex].weaponName + "_Damage", weapons[weaponIndex].weaponDamaged); // Saving using weapon damage by its key.
 
     }
 

@@ -37,7 +37,6 @@ namespace UnityEngine
         public int layer;
         public bool activeSelf { get; internal set; }
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
         public bool activeInHierarchy { get { return !asset && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
         public GameObject(string name)
